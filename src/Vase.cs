@@ -107,7 +107,9 @@ public class Vase : MonoBehaviour
                     tutorialTimer -= Time.deltaTime;
                 }
             }
-
+        }
+        else if (state == State.EGG)
+        {
             // Tutorial vases never autodrop. Other vases play the warning once after
             // AUTODROP_WARNING_TIME and force a drop after AUTODROP_TIME, counted from the last
             // catch.
