@@ -135,7 +135,7 @@ public static class Scenes
         fullscreen.offMaterial = new Material("fullscreen-off");
         Button<CloseButton>("CloseButton", manager.welcomeScreen, 6.0f, 4.5f);
         Sprite("CornerBadge", manager.welcomeScreen, 0.0f, 0.0f, 0.5f, 0.5f).AddComponent<AnchorToScreen>();
-        Sprite("DesktopOnlyHint", manager.welcomeScreen, 0.0f, -4.5f, 4.0f, 0.5f).AddComponent<DisableOnPlatform>();
+        Sprite("DesktopOnlyHint", null, 0.0f, -4.5f, 4.0f, 0.5f).AddComponent<DisableOnPlatform>();
         manager.settingsScreen = Settings(go);
     }
 

@@ -59,7 +59,7 @@ namespace UnityEngine
             keys.Clear(); errors.Clear();
             mouseButton = lastMouseButton = quit = false;
             Time.timeScale = 1.0f;
-            Screen.fullScreen = false;
+            Screen.current = Screen.requested = false;
             PlayerPrefs.Open(null);
         }
 
@@ -106,6 +106,7 @@ namespace UnityEngine
 
             foreach (GameObject go in destroyQueue.ToList()) Remove(go);
             destroyQueue.Clear();
+            Screen.current = Screen.requested;
             foreach (AsyncOperation op in loads.ToList())
                 if ((op.timeLeft -= seconds) <= 0)
                 {
@@ -217,7 +218,10 @@ namespace UnityEngine
     {
         public static int width = 1024;
         public static int height = 768;
-        public static bool fullScreen;
+        internal static bool current, requested;
+
+        /// <summary>As on a platform, a change is applied at the end of the frame.</summary>
+        public static bool fullScreen { get => current; set => requested = value; }
     }
 
     public enum ThreadPriority { Low, BelowNormal, Normal, High }
