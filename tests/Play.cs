@@ -38,7 +38,15 @@ public abstract class Play : IDisposable
 
     protected static GameObject Find(string name) => Host.Find(name);
 
-    protected static Material Material(string name) => Find(name).GetComponent<Renderer>().material;
+    protected static T Get<T>(string name) => Find(name).GetComponent<T>();
+
+    protected static bool Shown(string name) => Find(name) != null && Get<Renderer>(name).enabled;
+
+    protected static int Scene => EngineHost.sceneIndex;
+
+    protected static float X(string name) => Find(name).transform.position.x;
+
+    protected static string Material(string name) => Get<Renderer>(name).material.name;
 
     protected static int Saved(int level) => PlayerPrefs.GetInt("Level" + level);
 
