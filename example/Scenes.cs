@@ -16,7 +16,7 @@ public static class Scenes
     {
         (4, new[] { 1.5f }, 3, 0, 2, 3),
         (6, new[] { 1.2f }, 4, 0, 2, 4),
-        (8, new[] { 1.0f, 1.2f }, 4, 1, 2, 4),
+        (8, new[] { 1.0f, 1.2f }, 4, 0, 2, 4),
     };
 
     public static void Register()
