@@ -54,8 +54,8 @@ namespace UnityEngine
         /// <summary>Drops every object and starts over, keeping the scene builders.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
-            objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); loads.Clear(); touching.Clear();
+            foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) Remove(go);
+            destroyQueue.Clear(); coroutines.Clear(); loads.Clear(); touching.Clear();
             keys.Clear(); errors.Clear();
             mouseButton = lastMouseButton = quit = false;
             Time.timeScale = 1.0f;
