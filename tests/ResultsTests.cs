@@ -33,8 +33,9 @@ public class ResultsTests : Play
         Assert.Equal("star-yes star-yes star-yes", Stars);
         Assert.Equal(GameConfig.LEVEL_STATE_QUALIFY3, Saved(1));
         Assert.Equal(GameConfig.LEVEL_STATE_NEVERPLAYED, Saved(2));
-        Run("tap BotonSiguienteNivel", "wait 2");
+        Run("tap BotonSiguienteNivel", "wait 2", "drag Vase2 0");
         Assert.Equal(GameConfig.FIRSTLEVEL_LEVELINDEX + 1, Scene);
+        Assert.Equal(4.0f, X("Vase2"));
     }
 
     void Result(int level, int broken)
