@@ -250,7 +250,6 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) => random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     /// <summary>Kept in a plain text file of key, type and value lines; in memory where no file is set.</summary>

@@ -118,12 +118,10 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1.0f;
         public bool isPlaying;
-        /// <summary>The last clip played once, kept for the host to show.</summary>
-        public AudioClip lastOneShot;
 
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
         public void UnPause() => isPlaying = clip != null;
-        public void PlayOneShot(AudioClip oneShot) => lastOneShot = oneShot;
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 }
