@@ -35,7 +35,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>The objects in the scene, in the order they were made.</summary>
-        public static IEnumerable<GameObject> Objects => objects.Where(g => !g.destroyed);
+        public static IEnumerable<GameObject> Objects => objects;
 
         /// <summary>Takes a scene builder's object out of the scene: Instantiate clones it.</summary>
         public static void MakePrefab(GameObject go)
@@ -80,14 +80,14 @@ namespace UnityEngine
                     if ((a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) || !a.bounds.Intersects(b.bounds)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
-                    SendAll(a.gameObject, "OnTriggerEnter", b);
-                    SendAll(b.gameObject, "OnTriggerEnter", a);
+                    a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                    b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
                 }
             touching.Clear();
             touching.UnionWith(now);
 
             if (mouseDown && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(mousePosition), out RaycastHit hit))
-                SendAll(hit.transform.gameObject, "OnMouseDown", null);
+                hit.transform.gameObject.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 
             foreach (Animation animation in Live<Animation>()) animation.Advance(Time.deltaTime);
 
@@ -125,12 +125,6 @@ namespace UnityEngine
 
         static IEnumerable<T> Live<T>() =>
             objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>().ToList());
-
-        static void SendAll(GameObject go, string method, object value)
-        {
-            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
-                if (b.enabled) Send(b, method, value, value != null);
-        }
 
         static void ApplyLoad()
         {
