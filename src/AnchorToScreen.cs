@@ -11,9 +11,12 @@ public class AnchorToScreen : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// The object hides itself at start, so the anchoring in Update runs only while it is
-		// active.
-		gameObject.SetActive(false);
+		// The object keeps its z and the offsets from its position to the top-right edge of its
+		// bounds, children included, so that Update keeps all of it inside the corner.
+		positionZ = transform.position.z;
+		bounds = CalculateBounds(transform, new Bounds(transform.position, Vector3.zero));
+		separationX = bounds.max.x - transform.position.x;
+		separationY = bounds.max.y - transform.position.y;
 	}
 	
 	private Bounds CalculateBounds(Transform t, Bounds b)
@@ -38,7 +41,7 @@ public class AnchorToScreen : MonoBehaviour {
 
 		// Screen width and height map to the top-right corner in world space.
 		Vector3 screenPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
-		// The separations are offsets inward from the top-right corner; both remain zero here.
+		// The separations are offsets inward from the top-right corner.
 		gameObject.transform.position = new Vector3(screenPos.x - separationX, screenPos.y - separationY, positionZ);
 	}
 }

@@ -46,9 +46,8 @@ public class WelcomeTests : Play
     public void SmallPartsAnchorHideAndLoad()
     {
         Assert.Null(Find("DesktopOnlyHint"));
-        Assert.Null(Find("CornerBadge"));
+        Assert.Equal(new Vector3(6.416667f, 4.75f, -1.0f).ToString(), Find("CornerBadge").transform.position.ToString());
         Run("tap SettingsButton", "tap SettingsBackButton");
-        Assert.Equal(new Vector3(6.666667f, 5.0f, 0.0f).ToString(), Find("CornerBadge").transform.position.ToString());
         Assert.Null(Find("DesktopOnlyHint"));
 
         ToChooseLevel();
