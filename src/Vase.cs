@@ -306,7 +306,7 @@ public class Vase : MonoBehaviour
             // currently holds an egg.
             transform.position = backEndPosition;
 
-            if (this.state == State.NOEGG || this.state == State.BACK)
+            if (catchedEgg == null)
             {
                 this.nextState = State.NOEGG;
             }
@@ -391,7 +391,7 @@ public class Vase : MonoBehaviour
 
     public void OnTriggerEnter(Collider theCollider)
     {
-        if ((theCollider.gameObject.layer | (1 << GameConfig.EGGS_LAYER)) != 0)
+        if (((1 << theCollider.gameObject.layer) & (1 << GameConfig.EGGS_LAYER)) != 0)
         {
             Vector3 colliderPos = theCollider.bounds.max;
             Vector3 thisPos = this.transform.position;

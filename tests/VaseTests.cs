@@ -37,10 +37,15 @@ public class VaseTests : Play
         Assert.Equal("vase-red", Material("Vase1"));
         Assert.True(egg.gameObject.activeSelf);
         Assert.Equal(1.3f, egg.transform.position.y, 1);
+        Run("drag Vase1 -3");
+        LevelManager levelManager = Get<LevelManager>("LevelManager");
+        levelManager.ProcessEvent(LevelManager.Events.PAUSE);
+        levelManager.ProcessEvent(LevelManager.Events.RESUME);
+        Run("release", "wait 0.5");
+        Assert.Equal("vase-red", Material("Vase1"));
 
         Throw("Chicken1");
         Run("wait 1.5", "drag Vase1 2");
-        LevelManager levelManager = Get<LevelManager>("LevelManager");
         levelManager.ProcessEvent(LevelManager.Events.PAUSE);
         Assert.Equal(-3.0f, X("Vase1"));
         levelManager.ProcessEvent(LevelManager.Events.RESUME);
@@ -71,6 +76,7 @@ public class VaseTests : Play
     {
         vase.OnTouchMoved(new Vector3(0.0f, 0.0f, 0.0f));
         Get<Vase>("Vase2").OnTouchMoved(new Vector3(5.0f, 0.0f, 0.0f));
+        vase.OnTriggerEnter(Get<Collider>("RightLimiter"));
         Throw("Chicken2");
         Run("wait 1.2");
         Assert.Equal("vase-red", Material("Vase1"));
