@@ -35,7 +35,7 @@ public class DebugTests : Play
         Assert.Equal(1.0f, Time.timeScale);
         Run("key return 0.1", "wait 3");
         Assert.Equal(GameConfig.QUALIFYSCREEN_LEVELINDEX, Scene);
-        Assert.Equal(1, GameObject.FindWithTag("GameState").GetComponent<GameState>().brokenEggs);
+        Assert.Equal(1, State.brokenEggs);
         Assert.Equal(GameConfig.LEVEL_STATE_QUALIFY3, Saved(1));
     }
 }

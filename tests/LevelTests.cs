@@ -10,8 +10,6 @@ public class LevelTests : Play
         ToLevel(1);
     }
 
-    static GameState State => GameObject.FindWithTag("GameState").GetComponent<GameState>();
-
     static int Eggs => Object.FindObjectsOfType<Egg>(true).Length;
 
     [Fact]

@@ -44,6 +44,8 @@ public abstract class Play : IDisposable
 
     protected static int Scene => EngineHost.sceneIndex;
 
+    protected static GameState State => GameObject.FindWithTag("GameState").GetComponent<GameState>();
+
     protected static float X(string name) => Find(name).transform.position.x;
 
     protected static string Material(string name) => Get<Renderer>(name).material.name;

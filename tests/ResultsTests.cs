@@ -5,8 +5,6 @@ using Xunit;
 
 public class ResultsTests : Play
 {
-    static GameState State => GameObject.FindWithTag("GameState").GetComponent<GameState>();
-
     static string Stars => string.Join(" ", Enumerable.Range(1, 3).Select(n => Material("QualifyScreen/Estrella" + n)));
 
     [Fact]

@@ -109,6 +109,6 @@ public class VaseTests : Play
         Assert.False(LevelManager.paused);
         Run("wait 3");
         Assert.Equal(GameConfig.QUALIFYSCREEN_LEVELINDEX, Scene);
-        Assert.Equal(0, GameObject.FindWithTag("GameState").GetComponent<GameState>().brokenEggs);
+        Assert.Equal(0, State.brokenEggs);
     }
 }
