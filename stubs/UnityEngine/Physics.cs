@@ -62,9 +62,8 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
-        public override Bounds bounds => new Bounds(transform.position + center, size);
+        public override Bounds bounds => new Bounds(transform.position, size);
     }
 
     public class Rigidbody : Component
